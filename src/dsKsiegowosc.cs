@@ -314,8 +314,13 @@ namespace DokumentLibrary
 
         public void importujRejestryVat()
         {
+            importujRejestryVat(true);
+        }
+        public void importujRejestryVat(bool pokażForm)
+        {
             ImportRejestrVatInfo infoForm = new ImportRejestrVatInfo();
-            infoForm.ShowDialog();
+            // Without the dialog the period and options are the dialog's defaults.
+            if (pokażForm) infoForm.ShowDialog(); else infoForm.OK = true;
  
             if (infoForm.OK)
             {
