@@ -45,20 +45,20 @@ namespace DokumentLibrary
             public TRow this[int index] { get { return (TRow)Rows[index]; } }
             public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
             protected override Type GetRowType() { return typeof(TRow); }
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return (TRow)Activator.CreateInstance(typeof(TRow), builder); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return typeof(TRow) == typeof(DataRow) ? base.NewRowFromBuilder(builder) : (TRow)Activator.CreateInstance(typeof(TRow), builder); }
         }
 
-        public class VatNagDataTable : TypedTable<VatNagRow> { public VatNagDataTable() : base("VatNag") { } }
-        public class VatElemDataTable : TypedTable<VatElemRow> { public VatElemDataTable() : base("VatElem") { } }
-        public class DekNagDataTable : TypedTable<DekNagRow> { public DekNagDataTable() : base("DekNag") { } }
-        public class DekElemDataTable : TypedTable<DekElemRow> { public DekElemDataTable() : base("DekElem") { } }
+        public class VatNagDataTable : TypedTable<DataRow> { public VatNagDataTable() : base("VatNag") { } }
+        public class VatElemDataTable : TypedTable<DataRow> { public VatElemDataTable() : base("VatElem") { } }
+        public class DekNagDataTable : TypedTable<DataRow> { public DekNagDataTable() : base("DekNag") { } }
+        public class DekElemDataTable : TypedTable<DataRow> { public DekElemDataTable() : base("DekElem") { } }
         public class ImportElemDataTable : TypedTable<ImportElemRow> { public ImportElemDataTable() : base("ImportElem") { } }
         public class SymboleDataTable : TypedTable<SymboleRow> { public SymboleDataTable() : base("Symbole") { } }
         public class KategorieDataTable : TypedTable<KategorieRow> { public KategorieDataTable() : base("Kategorie") { } }
-        public class RejestryDataTable : TypedTable<RejestryRow> { public RejestryDataTable() : base("Rejestry") { } }
+        public class RejestryDataTable : TypedTable<DataRow> { public RejestryDataTable() : base("Rejestry") { } }
         public class IdDataTable : TypedTable<IdRow> { public IdDataTable() : base("Id") { } }
-        public class BledneKontaDataTable : TypedTable<BledneKontaRow> { public BledneKontaDataTable() : base("BledneKonta") { } }
-        public class KontaDataTable : TypedTable<KontaRow> { public KontaDataTable() : base("Konta") { } }
+        public class BledneKontaDataTable : TypedTable<DataRow> { public BledneKontaDataTable() : base("BledneKonta") { } }
+        public class KontaDataTable : TypedTable<DataRow> { public KontaDataTable() : base("Konta") { } }
 
         public class MapowanieDataTable : TypedTable<MapowanieRow>
         {
@@ -73,13 +73,6 @@ namespace DokumentLibrary
             public void AddMapowanieRow(MapowanieRow row) { Rows.Add(row); }
         }
 
-        public class VatNagRow : DataRow { public VatNagRow(DataRowBuilder b) : base(b) { } }
-        public class VatElemRow : DataRow { public VatElemRow(DataRowBuilder b) : base(b) { } }
-        public class DekNagRow : DataRow { public DekNagRow(DataRowBuilder b) : base(b) { } }
-        public class DekElemRow : DataRow { public DekElemRow(DataRowBuilder b) : base(b) { } }
-        public class RejestryRow : DataRow { public RejestryRow(DataRowBuilder b) : base(b) { } }
-        public class BledneKontaRow : DataRow { public BledneKontaRow(DataRowBuilder b) : base(b) { } }
-        public class KontaRow : DataRow { public KontaRow(DataRowBuilder b) : base(b) { } }
 
         public class SymboleRow : DataRow
         {
