@@ -42,7 +42,6 @@ namespace DokumentLibrary
         {
             public TypedTable(string name) : base(name) { }
             public int Count { get { return Rows.Count; } }
-            public TRow this[int index] { get { return (TRow)Rows[index]; } }
             public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
             protected override Type GetRowType() { return typeof(TRow); }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return typeof(TRow) == typeof(DataRow) ? base.NewRowFromBuilder(builder) : (TRow)Activator.CreateInstance(typeof(TRow), builder); }

@@ -196,14 +196,14 @@ class SqlServerStub
         if (n == 0) return DBNull.Value;
         byte[] b = r.ReadBytes(n);
         if (t == 0x6F) return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(b, 4) / 0.3));
-        if (t == 0x6D) return n == 4 ? BitConverter.ToSingle(b, 0) : BitConverter.ToDouble(b, 0);
+        if (t == 0x6D) return BitConverter.ToDouble(b, 0);
         if (t == 0x6C || t == 0x6A)
         {
             byte[] m = new byte[16];
             Array.Copy(b, 1, m, 0, n - 1);
             return new decimal(BitConverter.ToInt32(m, 0), BitConverter.ToInt32(m, 4), BitConverter.ToInt32(m, 8), b[0] == 0, (byte)skala);
         }
-        return n == 8 ? BitConverter.ToInt64(b, 0) : n == 4 ? BitConverter.ToInt32(b, 0) : n == 2 ? BitConverter.ToInt16(b, 0) : b[0];
+        return n == 8 ? BitConverter.ToInt64(b, 0) : BitConverter.ToInt32(b, 0);
     }
 
     static bool Fill(Stream s, byte[] b)

@@ -12,7 +12,7 @@ using Xunit;
 // host creates it; dialogs are answered from Application.Idle.
 public class Testy : IDisposable
 {
-    Process stub = Process.Start(new ProcessStartInfo("mono", "stubs/bin/SqlServerStub.exe 14330 stubs/optima.sql stubs/zrodlo.sql sql/schema.sql")
+    Process stub = Process.Start(new ProcessStartInfo("mono", "stubs/SqlServerStub.exe 14330 stubs/optima.sql stubs/zrodlo.sql sql/schema.sql")
         { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory + "/../../../..", UseShellExecute = false, RedirectStandardOutput = true });
     dsKsiegowosc ds = new dsKsiegowosc();
 
@@ -33,6 +33,11 @@ public class Testy : IDisposable
     static object Sql(string sql)
     {
         return new SqlCommand(sql, Erp.remoteConn).ExecuteScalar();
+    }
+
+    static object Ile(string skad)
+    {
+        return Sql("select count(*) from " + skad);
     }
 
     static void Odpowiedz<T>(Action<T> odpowiedz) where T : Form
@@ -81,14 +86,14 @@ public class Testy : IDisposable
         ds.aktualizujMapowanie();
         ds.Mapowanie.Clear();
         Assert.Equal("SPR", ds.getMapDziennik("FV1", RodzajImportu.Dekrety));
-        ds.cuurrentMapowanie = ds.Mapowanie[0];
+        ds.cuurrentMapowanie = (dsKsiegowosc.MapowanieRow)ds.Mapowanie.Rows[0];
         ds.cuurrentMapowanie.Map_Dziennik = "FV";
         ds.aktualizujMapowanie();
         ds.getMapowanie();
         Assert.Equal("FV", ds.getMapDziennik("FV1", RodzajImportu.Dekrety));
-        ds.cuurrentMapowanie = ds.Mapowanie[0];
+        ds.cuurrentMapowanie = (dsKsiegowosc.MapowanieRow)ds.Mapowanie.Rows[0];
         ds.usunMapowanie();
-        Assert.Equal(0, Sql("select count(*) from dbo.ImpMapowanie"));
+        Assert.Equal(0, Ile("dbo.ImpMapowanie"));
     }
 
     [Fact]
@@ -131,10 +136,10 @@ public class Testy : IDisposable
         Sql("insert into CDN.VatNag (VaN_Rejestr, VaN_RokMies) values ('SPRZEDAZ', 202610)");
         ImportVat(10);
         ImportVat(10);
-        Assert.Equal(2, Sql("select count(*) from CDN.VatNag"));
-        Assert.Equal(3, Sql("select count(*) from CDN.VatTab"));
-        Assert.Equal(2, Sql("select count(*) from dbo.ImpElem where ImE_Stan = 0"));
-        Assert.Equal(2, Sql("select count(*) from dbo.ImpElem where ImE_Stan = -1"));
+        Assert.Equal(2, Ile("CDN.VatNag"));
+        Assert.Equal(3, Ile("CDN.VatTab"));
+        Assert.Equal(2, Ile("dbo.ImpElem where ImE_Stan = 0"));
+        Assert.Equal(2, Ile("dbo.ImpElem where ImE_Stan = -1"));
     }
 
     [Fact]
@@ -143,16 +148,16 @@ public class Testy : IDisposable
         ds.tworzPustyMapowanie(RodzajImportu.Dekrety, "SPR", "FV*");
         Odpowiedz<infoBox>(f => Pole<Button>(f, "btnImportuj").PerformClick());
         ds.importujDekrety();
-        Assert.Equal(2, Sql("select count(*) from CDN.DekretyNag"));
+        Assert.Equal(2, Ile("CDN.DekretyNag"));
         Assert.Equal("SPR", Sql("select DeN_Dziennik from CDN.DekretyNag where DeN_IdentKsieg = 'FV/1/11/2026'"));
-        Assert.Equal(4, Sql("select count(*) from CDN.DekretyElem"));
+        Assert.Equal(4, Ile("CDN.DekretyElem"));
         Sql("update CDN.DekretyNag set DeN_TSMod = '2099-01-01' where DeN_IdentKsieg = 'FV/1/11/2026'");
         Odpowiedz<PowtornyImportPytanieForm>(f => Pole<Button>(f, "btnPomin").PerformClick());
         Odpowiedz<infoBox>(f => Pole<Button>(f, "btnImportuj").PerformClick());
         ds.importujDekrety();
         Assert.Equal(1, Sql("select DeN_DeNId from CDN.DekretyNag where DeN_IdentKsieg = 'FV/1/11/2026'"));
         Assert.Equal(3, Sql("select DeN_DeNId from CDN.DekretyNag where DeN_IdentKsieg = 'FZ/7/11/2026'"));
-        Assert.Equal(1, Sql("select count(*) from dbo.ImpElem where ImE_Stan = 1"));
+        Assert.Equal(1, Ile("dbo.ImpElem where ImE_Stan = 1"));
     }
 
     [Fact]
@@ -166,7 +171,7 @@ public class Testy : IDisposable
         });
         ds.importujDekrety();
         Assert.Equal("FV/1/11/2026", Sql("select DeN_IdentKsieg from CDN.DekretyNag"));
-        Assert.Equal(2, Sql("select count(*) from CDN.DekretyElem"));
+        Assert.Equal(2, Ile("CDN.DekretyElem"));
     }
 
     [Fact]
@@ -174,9 +179,9 @@ public class Testy : IDisposable
     {
         Odpowiedz<infoBox>(f => Pole<Button>(f, "btnImportuj").PerformClick());
         ds.importujDekrety(1);
-        Assert.Equal(1, Sql("select count(*) from CDN.DekretyNag"));
+        Assert.Equal(1, Ile("CDN.DekretyNag"));
         ds.importujDekrety(1);
-        Assert.Equal(2, Sql("select count(*) from CDN.DekretyNag"));
+        Assert.Equal(2, Ile("CDN.DekretyNag"));
     }
 
     [Fact]
@@ -184,7 +189,7 @@ public class Testy : IDisposable
     {
         Sql("drop table dbo.ImpNag");
         ds.importujDekrety(1);
-        Assert.Equal(0, Sql("select count(*) from CDN.DekretyNag"));
+        Assert.Equal(0, Ile("CDN.DekretyNag"));
     }
 
     [Fact]
@@ -197,10 +202,10 @@ public class Testy : IDisposable
         schemat.Isc_Typ = 11;
         dsKsiegowoscInterface host = ds;
         host.uruchomSchematVat(schemat);
-        Assert.Equal(0, Sql("select count(*) from CDN.VatNag"));
+        Assert.Equal(0, Ile("CDN.VatNag"));
         schemat.Isc_Typ = 12;
         host.uruchomSchematVat(schemat);
-        Assert.Equal(1, Sql("select count(*) from CDN.VatNag where VaN_Dokument = 'FV/9'"));
+        Assert.Equal(1, Ile("CDN.VatNag where VaN_Dokument = 'FV/9'"));
     }
 
     [Fact]
@@ -211,7 +216,7 @@ public class Testy : IDisposable
         Sql("delete from CDN.Dzienniki where Dzi_Symbol = 'FZ'");
         Odpowiedz<Form>(f => f.DialogResult = DialogResult.No);
         Assert.False(ds.sprawdzIstnienieSlownikow(RodzajImportu.Dekrety));
-        Assert.Equal("FZ", ds.Symbole[0].Symbol);
+        Assert.Equal("FZ", ((dsKsiegowosc.SymboleRow)ds.Symbole.Rows[0]).Symbol);
     }
 
     [Fact]
@@ -219,10 +224,10 @@ public class Testy : IDisposable
     {
         ImportVat(10);
         ds.usunImporty(RodzajImportu.Vat, 2026, 11);
-        Assert.Equal(2, Sql("select count(*) from CDN.VatNag"));
+        Assert.Equal(2, Ile("CDN.VatNag"));
         ds.usunImporty(RodzajImportu.Vat, 2026, 10);
-        Assert.Equal(0, Sql("select count(*) from CDN.VatTab"));
-        Assert.Equal(2, Sql("select count(*) from dbo.ImpElem where ImE_Stan = -1"));
+        Assert.Equal(0, Ile("CDN.VatTab"));
+        Assert.Equal(2, Ile("dbo.ImpElem where ImE_Stan = -1"));
     }
 
     [Fact]
