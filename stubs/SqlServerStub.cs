@@ -45,13 +45,13 @@ class SqlServerStub
         return Regex.Replace(s, @"(?<=')\s*\+|\+\s*(?=')", "||");
     }
 
-    static void Run(string sql, Dictionary<string, object> prm, BinaryWriter w)
+    static int Run(string sql, Dictionary<string, object> prm, BinaryWriter w)
     {
         Match m = Regex.Match(sql, @"^\s*CREATE\s+PROC(?:EDURE)?\s+(\S+)(.*?)\bAS\b(.*)$", I);
         if (m.Success)
         {
             procedury[T(m.Groups[1].Value)] = Tuple.Create(Regex.Matches(m.Groups[2].Value, @"@\w+").Cast<Match>().Select(p => p.Value).ToArray(), m.Groups[3].Value);
-            return;
+            return 0;
         }
         m = Regex.Match(sql, @"^\s*EXEC(?:UTE)?\s+(\S+)\s*(.*?);?\s*$", I);
         if (m.Success)
@@ -60,16 +60,18 @@ class SqlServerStub
             string[] a = m.Groups[2].Value.Split(',').Select(x => x.Trim()).Where(x => x != "").ToArray();
             Dictionary<string, object> wartosci = new Dictionary<string, object>();
             for (int i = 0; i < a.Length; i++) wartosci[p.Item1[i]] = a[i].StartsWith("@") ? prm[a[i]] : a[i].Trim('\'');
-            Run(p.Item2, wartosci, w);
-            return;
+            return Run(p.Item2, wartosci, w);
         }
         SqliteCommand cmd = new SqliteCommand(T(sql), db);
         foreach (KeyValuePair<string, object> p in prm) cmd.Parameters.AddWithValue(p.Key, p.Value);
         using (SqliteDataReader r = cmd.ExecuteReader())
+        {
             do
             {
                 if (w != null && r.FieldCount > 0) Result(w, r);
             } while (r.NextResult());
+            return r.RecordsAffected;
+        }
     }
 
     // COLMETADATA and ROW tokens of one result set; each column's type is that of its first value.
@@ -150,8 +152,7 @@ class SqlServerStub
     {
         try
         {
-            lock (db) Run(sql, prm, w);
-            Done(w, 0, 0);
+            lock (db) Done(w, 0x10, Run(sql, prm, w));
         }
         catch (Exception e)
         {
