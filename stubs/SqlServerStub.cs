@@ -258,13 +258,11 @@ class SqlServerStub
             }
             byte[] d = ((MemoryStream)w.BaseStream).ToArray();
             byte id = 1;
-            for (int o = 0; o < d.Length || o == 0;)
+            for (int o = 0, n; o < d.Length; o += n)
             {
-                int n = Math.Min(4088, d.Length - o);
+                n = Math.Min(4088, d.Length - o);
                 s.Write(new byte[] { 4, (byte)(o + n == d.Length ? 1 : 0), (byte)((n + 8) >> 8), (byte)(n + 8), 0, 0, id++, 0 }, 0, 8);
                 s.Write(d, o, n);
-                o += n;
-                if (n == 0) break;
             }
         }
         c.Close();
