@@ -106,7 +106,7 @@ namespace DokumentLibrary
         public class MapowanieRow : DataRow
         {
             public MapowanieRow(DataRowBuilder b) : base(b) { }
-            public int Map_Id { get { return (int)this["Map_Id"]; } }
+            public int Map_Id { get { return (int)this["Map_Id"]; } set { this["Map_Id"] = value; } }
             public int Map_Typ { get { return (int)this["Map_Typ"]; } set { this["Map_Typ"] = value; } }
             public string Map_Dziennik { get { return (string)this["Map_Dziennik"]; } set { this["Map_Dziennik"] = value; } }
             public string Map_Symbole { get { return (string)this["Map_Symbole"]; } set { this["Map_Symbole"] = value; } }

@@ -522,7 +522,6 @@ namespace DokumentLibrary
   
             // Optima decrees are matched by the accounting identifier
             // KodDowodu/NrDowodu/Miesiac/Rok built from the source view; every match is deleted.
-            // Fill errors are ignored, which leaves Id empty.
             string sql ="select dek.DeN_DenId from dbo.DekNagImpView logica JOIN CDN.DekretyNag dek ON  dek.DeN_IdentKsieg LIKE (logica.DeN_KodDowodu + '/' + CONVERT(varchar, logica.DeN_NrDowodu) + '/' + CONVERT(varchar,  logica.DeN_Miesiac) + '/' + CONVERT(varchar, logica.DeN_Rok)) ";
 
             SqlDataAdapter adap = new SqlDataAdapter(sql, Erp.remoteConn);
@@ -531,9 +530,9 @@ namespace DokumentLibrary
             {
                 adap.Fill(Id);
             }
-            catch 
+            catch (Exception ex)
             {
-                
+                MessageBox.Show("Bład podczas pobierania dekretów do usunięcia :" + ex);
             }
             foreach(IdRow d in Id)
             {
@@ -788,8 +787,9 @@ namespace DokumentLibrary
 		c.Parameters.Add(p3);
 		try
 		{
-		    c.ExecuteScalar();
-
+		    object id = c.ExecuteScalar();
+		    // An inserted row takes its new id, so it is updated and can be deleted from now on.
+		    if (cuurrentMapowanie.Map_Id == 0) cuurrentMapowanie.Map_Id = Convert.ToInt32(id);
 		}
 		catch (Exception e)
 		{

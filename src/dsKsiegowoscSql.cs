@@ -30,7 +30,7 @@ namespace DokumentLibrary
         public const string AgrDziennik = "select DeN_Dziennik, COUNT(*) as Ilosc from dbo.DekNagImpView2 ";
         public const string LISTABLEDNYCHKONT = "select DeN_DeNId, DeN_KodDowodu, DeN_NrDowodu, DeE_KontoWn, DeE_KontoMa, DeE_Kwota from dbo.DekNagImpView JOIN dbo.DekElemImpView ON DeE_DeNId = DeN_DeNId where " + KontoSpozaPlanu;
         public const string MapowanieSelect = "select * from dbo.ImpMapowanie";
-        public const string MapowanieAdd = "insert into dbo.ImpMapowanie (Map_Typ, Map_Dziennik, Map_Symbole) values (@Typ, @Dziennik, @Symbole)";
+        public const string MapowanieAdd = "insert into dbo.ImpMapowanie (Map_Typ, Map_Dziennik, Map_Symbole) values (@Typ, @Dziennik, @Symbole); select SCOPE_IDENTITY()";
         public const string MapowanieUpdate = "update dbo.ImpMapowanie set Map_Dziennik = @Dziennik, Map_Symbole = @Symbole where Map_Id = @Id";
         public const string MapowanieDelete = "delete from dbo.ImpMapowanie where Map_Id = @Id";
     }
