@@ -35,7 +35,7 @@ class SqlServerStub
         }
     }
 
-    static string T(string s)
+    static string NaSqlite(string s)
     {
         s = Regex.Replace(s, @"\[?\b(dbo|CDN)\]?\.", "", I).Replace("[", "").Replace("]", "");
         s = Regex.Replace(s, @"\bint\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)(\s+PRIMARY\s+KEY)?", "INTEGER PRIMARY KEY AUTOINCREMENT", I);
@@ -50,19 +50,19 @@ class SqlServerStub
         Match m = Regex.Match(sql, @"^\s*CREATE\s+PROC(?:EDURE)?\s+(\S+)(.*?)\bAS\b(.*)$", I);
         if (m.Success)
         {
-            procedury[T(m.Groups[1].Value)] = Tuple.Create(Regex.Matches(m.Groups[2].Value, @"@\w+").Cast<Match>().Select(p => p.Value).ToArray(), m.Groups[3].Value);
+            procedury[NaSqlite(m.Groups[1].Value)] = Tuple.Create(Regex.Matches(m.Groups[2].Value, @"@\w+").Cast<Match>().Select(p => p.Value).ToArray(), m.Groups[3].Value);
             return 0;
         }
         m = Regex.Match(sql, @"^\s*EXEC(?:UTE)?\s+(\S+)\s*(.*?);?\s*$", I);
         if (m.Success)
         {
-            Tuple<string[], string> p = procedury[T(m.Groups[1].Value)];
+            Tuple<string[], string> p = procedury[NaSqlite(m.Groups[1].Value)];
             string[] a = m.Groups[2].Value.Split(',').Select(x => x.Trim()).Where(x => x != "").ToArray();
             Dictionary<string, object> wartosci = new Dictionary<string, object>();
             for (int i = 0; i < a.Length; i++) wartosci[p.Item1[i]] = a[i].StartsWith("@") ? prm[a[i]] : a[i].Trim('\'');
             return Run(p.Item2, wartosci, w);
         }
-        SqliteCommand cmd = new SqliteCommand(T(sql), db);
+        SqliteCommand cmd = new SqliteCommand(NaSqlite(sql), db);
         foreach (KeyValuePair<string, object> p in prm) cmd.Parameters.AddWithValue(p.Key, p.Value);
         using (SqliteDataReader r = cmd.ExecuteReader())
         {
