@@ -127,10 +127,9 @@ namespace DokumentLibrary
             SqlCommand c = new SqlCommand(dsKsiegowosc.DataOstKsiCzystego, conn);
             try
             {
-                object d = c.ExecuteScalar();
             // If the query returns null or an unparsable value, the exception is swallowed and
             // ostatnieKsiegowanie keeps its previous value.
-            ostatnieKsiegowanie =DateTime.Parse(d.ToString());
+            ostatnieKsiegowanie =DateTime.Parse(c.ExecuteScalar().ToString());
 
             }
             catch (Exception f)
@@ -159,9 +158,9 @@ namespace DokumentLibrary
             try
             {
                 adap.Fill(DekNag);
-                // The category and register summaries are built only while kkk is 0. They also use
+                // The category and register summaries are built only while zapisanePartie is 0. They also use
                 // Erp.remoteConn, not the connection passed in.
-                if (kkk == 0)  przygotujKategoriaRodzajInfo(bledne);   
+                if (zapisanePartie == 0)  przygotujKategoriaRodzajInfo(bledne);   
             }
             catch (Exception ex)
             {
@@ -395,7 +394,7 @@ namespace DokumentLibrary
             {
                
                 //sprawdzi czy jakiś wcześniej obsłużony ( jak tak to dobrze by było go usunąćmi znowu usunąć ponieważ ilość dokumentów naliczeniu od 1 nie musi się zgadzać
-                if (ile==0 || kkk==0) SprawdzZmienioneZapisy(RodzajImportu.Dekrety, sesja);
+                if (ile==0 || zapisanePartie==0) SprawdzZmienioneZapisy(RodzajImportu.Dekrety, sesja);
 
                 getDek(Erp.remoteConn,  false, false);
 
@@ -404,7 +403,7 @@ namespace DokumentLibrary
                     box = new infoBox();
 
                 }
-                if (ile == 0 || kkk == 0)
+                if (ile == 0 || zapisanePartie == 0)
                 {
                     
                     box.ileDokumentow = DekNag.Count;
@@ -426,8 +425,8 @@ namespace DokumentLibrary
                         getDekElemFromDB(Erp.remoteConn, false, true);
                     }       
                     saveDekToOptima(sesja,  box.Paczka, box.SesjaPoKazdym, ile, box.Rodzaj, box.Rejestr, box.DataOd, box.DataDo, box.Rozliczaj);
-                    int fff = ZamknijSesjeImportu(sesja);
-                    Log.LogAdd("Zamknięto sesje importu. Zaimportowoano :" + fff + " dokumentów");
+                    int zaimportowane = ZamknijSesjeImportu(sesja);
+                    Log.LogAdd("Zamknięto sesje importu. Zaimportowoano :" + zaimportowane + " dokumentów");
                 }
             }
         }
@@ -644,10 +643,9 @@ namespace DokumentLibrary
             int sesja = 0;
             try
             {
-                object d = c.ExecuteScalar();
                 // ExecuteScalar returning null throws when parsed; the error is logged and 0 is
                 // returned, and callers treat 0 as "no session".
-                sesja = int.Parse(d.ToString());
+                sesja = int.Parse(c.ExecuteScalar().ToString());
             }
             catch (Exception f)
             {
@@ -662,9 +660,8 @@ namespace DokumentLibrary
             int ile = 0;
             try
             {
-                object d = c.ExecuteScalar();
                 // On error or a null result the reported count of imported documents is 0.
-                ile = int.Parse(d.ToString());
+                ile = int.Parse(c.ExecuteScalar().ToString());
             }
             catch (Exception f)
             {
@@ -707,19 +704,18 @@ namespace DokumentLibrary
              SqlParameter p4 = new SqlParameter("@Stan", System.Data.SqlDbType.Int);
                 p4.Value =(int) stan;
                 sm.Parameters.Add(p4);
-            int iidd = 0;
+            int id = 0;
             try
             {
-              object lll   =sm.ExecuteScalar();
               // Returns the id written by AddImportLog, or 0 if the call failed.
-              iidd = int.Parse(lll.ToString());
+              id = int.Parse(sm.ExecuteScalar().ToString());
             }
             catch( Exception e)
             {
                  Log.LogAdd("Wystąpił błąd podczas dodawania loga  "+e);
 
             }
-            return iidd;
+            return id;
         }
 
         #region mapowanie
@@ -823,12 +819,12 @@ namespace DokumentLibrary
         // Symbols are matched after trimming; an entry ending in "*" is a prefix match, so "FV*"
         // maps "FV01" and "FVK". The first row and entry that match win, in row order. When no
         // mapping matches, the trimmed symbol itself is returned as the journal name.
-        foreach (MapowanieRow m in Mapowanie.Select("MaP_Typ = " + ((int)r).ToString()))
+        foreach (MapowanieRow m in Mapowanie.Select("Map_Typ = " + ((int)r).ToString()))
         {
-            string[] susy=m.Map_Symbole.Split(',');
-	    for (int i=0;i<susy.Length;i++)
+            string[] symbole=m.Map_Symbole.Split(',');
+	    for (int i=0;i<symbole.Length;i++)
 	    {
-		if ( susy[i].Trim()==symbol || ( susy[i].Trim().EndsWith("*") && symbol.StartsWith(susy[i].Replace("*","").Trim())) )
+		if ( symbole[i].Trim()==symbol || ( symbole[i].Trim().EndsWith("*") && symbol.StartsWith(symbole[i].Replace("*","").Trim())) )
 		{
 		    return m.Map_Dziennik;
 		}

@@ -60,7 +60,7 @@ namespace DokumentLibrary
                     foreach (DataRow e in DekElem.Select("DeE_DeNId = " + n["DeN_DeNId"]))
                         wykonaj("insert into CDN.DekretyElem (DeE_DeNId, DeE_KontoWn, DeE_KontoMa, DeE_Kwota) values (@p0, @p1, @p2, @p3)", id, e["DeE_KontoWn"], e["DeE_KontoMa"], e["DeE_Kwota"]);
                 });
-            if (ile > 0) kkk++;
+            if (ile > 0) zapisanePartie++;
         }
 
         // Saves the chosen documents one by one and logs each under its new Optima id; a document that

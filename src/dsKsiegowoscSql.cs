@@ -8,7 +8,7 @@ namespace DokumentLibrary
         public DateTime ostatnieKsiegowanie;
         // Number of batched decree runs saved so far; from the second run on the check of re-sent
         // documents, the summaries and the dialog are skipped.
-        public int kkk;
+        public int zapisanePartie;
         public bool Bledne;
         public infoBox box;
         public string DefaultRejestrVAT = ConfigurationManager.AppSettings["DefaultRejestrVAT"];
