@@ -158,8 +158,8 @@ namespace DokumentLibrary
             try
             {
                 adap.Fill(DekNag);
-                // The category and register summaries are built only while zapisanePartie is 0. They also use
-                // Erp.remoteConn, not the connection passed in.
+                // The category and register summaries are built only while zapisanePartie is 0. They
+                // also use Erp.remoteConn, not the connection passed in.
                 if (zapisanePartie == 0)  przygotujKategoriaRodzajInfo(bledne);   
             }
             catch (Exception ex)
